@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Data;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Markup;
+using System.Windows.Media;
+using Syncfusion.UI.Xaml.Charts;  
+using Syncfusion.Windows.Shared;
+using Microsoft.Office.Interop.Excel;
+using Stimulsoft.Report;
+using Stimulsoft.Report.Export;
+using Window = System.Windows.Window;
+using Application = Microsoft.Office.Interop.Excel.Application;
+using System.Windows.Threading;
+namespace NorneVel
+{
+    public partial class MainWindow : Window
+    {
+        public static string filename = "";
+        private void BHDel_Click(object sender, RoutedEventArgs e)
+        {
+            if (bhbox.Text == "")
+            {
+                MessageBox.Show("borehole no is empty!");
+                return;
+            }
+
+            // FirstOrDefault yields null when no row's trimmed BH equals the box text, and that
+            // null is what gets passed to Remove.
+            this.BoreholeDatasource.Remove(
+                this.BoreholeDatasource.Where(a =>
+                     a["BH"].ToString().Trim() == bhbox.Text
+                     ).FirstOrDefault());
+            bhbox.Text = "";
+            BtnHighlightBrush = Brushes.Gainsboro;
+        }
+       
+            private void sptdepthbox_ValueChanged(DependencyObject d,
+                DependencyPropertyChangedEventArgs e)
+            {
+                // The borehole number is embedded in a DataTable filter expression, so each single
+                // quote is doubled to keep the literal closed; this filter pattern repeats
+                // wherever rows are selected by borehole.
+                ReCalMc(dset.SPT.Select("BH ='"+bhbox.Text.Replace("'", "''")+"'"));
+            }
+
+            private void sptcountDel_Click(object sender, RoutedEventArgs e)
+            {
+                foreach (DataRow row in dset.SPT.Rows)
+                {
+                    foreach (DataColumn column in dset.SPT.Columns)
+                        if (column.ColumnName != "Depth" && column.ColumnName != "BH")
+                        {
+                            // Every SPT column except Depth and BH is overwritten with 8888 in
+                            // every row of the table, not only the selected borehole's rows.
+                            row[column] = 8888;
+                            ReCalMc(dset.SPT.Select("BH ='"+bhbox.Text.Replace("'", "''")+"'"));
+                        }
+                }
+
+                sptNbox.Text = "8888";
+                sptdepthbox.Text = "8888";
+            }
+
+            private void sptNbox_ValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+            {
+            }
+
+            private void Layerdel_Click(object sender, RoutedEventArgs e)
+            {
+                if (!string.IsNullOrEmpty(bhbox.Text))
+                {
+                    var rs = dset.Layers.Select("BH ='"+bhbox.Text.Replace("'", "''")+"'");
+                    foreach (var t in rs)
+                    {
+                        // Delete marks rows as deleted in the DataSet rather than removing them
+                        // from the table.
+                        t.Delete();
+                    }
+
+                    DgLayer.UpdateLayout();
+                    // The SPT rows of this borehole are recalculated once its layers are gone.
+                    ReCalMc(dset.SPT.Select("BH ='" + bhbox.Text.Replace("'", "''") + "'"));
+                    BtnLayerHighlightBrush = Brushes.Gainsboro;
+                }
+            }
+    }
+}
