@@ -1,10 +1,7 @@
 using Microsoft.Win32;
 using Stimulsoft.Report;
-using CorrectionFactor;
 using Syncfusion.UI.Xaml.Charts;
-using Syncfusion.Windows.Controls.Input;
 using Syncfusion.Windows.Tools.Controls;
-using Syncfusion.Windows.Tools.Controls.Notification;
 using System;
 using System.CodeDom;
 using System.Data;
@@ -17,7 +14,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Xml;
-using Bore_Settings;
 
 namespace NorneVel
 {
@@ -190,7 +186,7 @@ namespace NorneVel
                 xlApp.Visible = true;
                 xlWorkSheet = (Microsoft.Office.Interop.Excel._Worksheet)xlWorkBook.Sheets["Sheet1"];
                 xlWorkSheet = (Microsoft.Office.Interop.Excel._Worksheet)xlWorkBook.ActiveSheet;
-                xlWorkSheet.Name = "Layers Table";
+                xlWorkSheet.Name = "SPT Table";
                 // The SPT export writes six columns, so the header loop runs to 6 and the range
                 // below ends at column F.
                 for (int n = 1; n < 7; n++)

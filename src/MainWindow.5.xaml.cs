@@ -12,7 +12,6 @@ using Syncfusion.UI.Xaml.Charts;
 using Syncfusion.Windows.Shared;
 using Microsoft.Office.Interop.Excel;
 using Stimulsoft.Report;
-using Stimulsoft.Report.Export;
 using Window = System.Windows.Window;
 using Application = Microsoft.Office.Interop.Excel.Application;
 using System.Windows.Threading;
@@ -39,26 +38,17 @@ namespace NorneVel
             BtnHighlightBrush = Brushes.Gainsboro;
         }
        
-            private void sptdepthbox_ValueChanged(DependencyObject d,
-                DependencyPropertyChangedEventArgs e)
-            {
-                // The borehole number is embedded in a DataTable filter expression, so each single
-                // quote is doubled to keep the literal closed; this filter pattern repeats
-                // wherever rows are selected by borehole.
-                ReCalMc(dset.SPT.Select("BH ='"+bhbox.Text.Replace("'", "''")+"'"));
-            }
-
             private void sptcountDel_Click(object sender, RoutedEventArgs e)
             {
-                foreach (DataRow row in dset.SPT.Rows)
+                foreach (DataRow row in Dset.SPT.Rows)
                 {
-                    foreach (DataColumn column in dset.SPT.Columns)
-                        if (column.ColumnName != "Depth" && column.ColumnName != "BH")
+                    foreach (DataColumn column in Dset.SPT.Columns)
+                        if (column.ColumnName != "depth" && column.ColumnName != "BH")
                         {
                             // Every SPT column except Depth and BH is overwritten with 8888 in
                             // every row of the table, not only the selected borehole's rows.
                             row[column] = 8888;
-                            ReCalMc(dset.SPT.Select("BH ='"+bhbox.Text.Replace("'", "''")+"'"));
+                            ReCalMc(Dset.SPT.Select("BH ='"+bhbox.Text.Replace("'", "''")+"'"));
                         }
                 }
 
@@ -66,15 +56,11 @@ namespace NorneVel
                 sptdepthbox.Text = "8888";
             }
 
-            private void sptNbox_ValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
-            {
-            }
-
             private void Layerdel_Click(object sender, RoutedEventArgs e)
             {
                 if (!string.IsNullOrEmpty(bhbox.Text))
                 {
-                    var rs = dset.Layers.Select("BH ='"+bhbox.Text.Replace("'", "''")+"'");
+                    var rs = Dset.Layers.Select("BH ='"+bhbox.Text.Replace("'", "''")+"'");
                     foreach (var t in rs)
                     {
                         // Delete marks rows as deleted in the DataSet rather than removing them
@@ -82,9 +68,9 @@ namespace NorneVel
                         t.Delete();
                     }
 
-                    DgLayer.UpdateLayout();
+                    layerlist.UpdateLayout();
                     // The SPT rows of this borehole are recalculated once its layers are gone.
-                    ReCalMc(dset.SPT.Select("BH ='" + bhbox.Text.Replace("'", "''") + "'"));
+                    ReCalMc(Dset.SPT.Select("BH ='" + bhbox.Text.Replace("'", "''") + "'"));
                     BtnLayerHighlightBrush = Brushes.Gainsboro;
                 }
             }
