@@ -21,6 +21,8 @@ namespace NorneVel
         {
             InitializeComponent();
             DataContext = Dset;
+            // A view of its own, so that the grid's new-row placeholder stays out of bhcombo.
+            boreholegrid.ItemsSource = new DataView(Dset.Boreholes);
         }
 
         public Brush BtnHighlightBrush

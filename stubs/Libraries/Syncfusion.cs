@@ -46,70 +46,51 @@ namespace Syncfusion.Windows.Shared
     /// <summary>
     /// A text box whose Value follows the typed text and the text the Value.
     /// </summary>
-    public abstract class NumberTextBox : TextBox
+    public abstract class NumberTextBox<T> : TextBox where T : struct
     {
+        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(T?), typeof(NumberTextBox<T>),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnValueChanged));
+
         public event PropertyChangedCallback ValueChanged;
 
-        protected abstract DependencyProperty ValueDependencyProperty { get; }
-
-        protected abstract object Parse(string text);
-
-        protected static DependencyProperty RegisterValue(Type valueType, Type ownerType)
+        public T? Value
         {
-            return DependencyProperty.Register("Value", valueType, ownerType,
-                new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnValueChanged));
+            get { return (T?)GetValue(ValueProperty); }
+            set { SetValue(ValueProperty, value); }
         }
+
+        protected abstract T? Parse(string text);
 
         private static void OnValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            NumberTextBox box = (NumberTextBox)d;
+            NumberTextBox<T> box = (NumberTextBox<T>)d;
             if (!Equals(box.Parse(box.Text), e.NewValue))
             {
                 box.Text = Convert.ToString(e.NewValue);
             }
             // The bound source takes the new value before the handlers read it.
-            BindingOperations.GetBindingExpression(box, e.Property)?.UpdateSource();
+            BindingOperations.GetBindingExpression(box, ValueProperty)?.UpdateSource();
             box.ValueChanged?.Invoke(d, e);
         }
 
         protected override void OnTextChanged(TextChangedEventArgs e)
         {
             base.OnTextChanged(e);
-            SetCurrentValue(ValueDependencyProperty, Parse(Text));
+            SetCurrentValue(ValueProperty, Parse(Text));
         }
     }
 
-    public class DoubleTextBox : NumberTextBox
+    public class DoubleTextBox : NumberTextBox<double>
     {
-        public static readonly DependencyProperty ValueProperty = RegisterValue(typeof(double?), typeof(DoubleTextBox));
-
-        public double? Value
-        {
-            get { return (double?)GetValue(ValueProperty); }
-            set { SetValue(ValueProperty, value); }
-        }
-
-        protected override DependencyProperty ValueDependencyProperty => ValueProperty;
-
-        protected override object Parse(string text)
+        protected override double? Parse(string text)
         {
             return double.TryParse(text, out double value) ? value : (double?)null;
         }
     }
 
-    public class IntegerTextBox : NumberTextBox
+    public class IntegerTextBox : NumberTextBox<long>
     {
-        public static readonly DependencyProperty ValueProperty = RegisterValue(typeof(long?), typeof(IntegerTextBox));
-
-        public long? Value
-        {
-            get { return (long?)GetValue(ValueProperty); }
-            set { SetValue(ValueProperty, value); }
-        }
-
-        protected override DependencyProperty ValueDependencyProperty => ValueProperty;
-
-        protected override object Parse(string text)
+        protected override long? Parse(string text)
         {
             return long.TryParse(text, out long value) ? value : (long?)null;
         }

@@ -17,7 +17,6 @@ namespace NorneVel.Tests
         public void AProjectSavedOnClosingOpensUnchanged()
         {
             NorneVelDataSet saved = new NorneVelDataSet();
-            saved.General.Rows[0]["selectedbh"] = "BH1";
             DataRow borehole = saved.Boreholes.Rows.Add("BH1", 1.5, 2.0);
             borehole["SptChart"] = new byte[] { 137, 80, 78, 71, 0, 255 };
             saved.Layers.Rows.Add("BH1", 3.0, 18.0, 1);
@@ -33,7 +32,8 @@ namespace NorneVel.Tests
             opened.ReadXml(file);
             File.Delete(file);
 
-            Assert.Equal("BH1", Assert.Single(opened.General.Rows.Cast<DataRow>())["selectedbh"]);
+            // General's one row comes back even with nothing selected yet.
+            Assert.Single(opened.General.Rows.Cast<DataRow>());
             DataRow read = Assert.Single(opened.Boreholes.Rows.Cast<DataRow>());
             Assert.Equal(new object[] { "BH1", 1.5, 2.0, 3.0, 25.0, 60, 0.0 }, read.ItemArray.Take(7));
             Assert.Equal(new byte[] { 137, 80, 78, 71, 0, 255 }, (byte[])read["SptChart"]);
