@@ -1,8 +1,9 @@
 // Stand-in for Stimulsoft Reports, which no registry here serves. A report engine is not rebuilt:
 // the report reads its whole template, keeps the data it is given and shows a plain window titled
-// with the report's name.
+// with the report's name that counts the rows of each table.
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Windows;
 using System.Xml.Linq;
 
@@ -33,8 +34,8 @@ namespace Stimulsoft.Report
 
         public void ShowWithWpf()
         {
-            string name = (string)template.Root.Element("ReportName");
-            new Window { Title = name, Content = name + ": " + data.DataSetName, Width = 400, Height = 200 }.Show();
+            string tables = string.Join("\n", data.Tables.Cast<DataTable>().Select(t => t.TableName + ": " + t.Rows.Count + " rows"));
+            new Window { Title = (string)template.Root.Element("ReportName"), Content = tables, Width = 400, Height = 300 }.Show();
         }
     }
 }
