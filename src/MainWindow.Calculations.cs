@@ -80,8 +80,7 @@ namespace NorneVel
                 double cr = rodlength < 4 ? 0.75 : rodlength < 6 ? 0.85 : rodlength < 10 ? 0.95 : 1.0;
                 double c = Convert.ToDouble(borehole["bhenergy"]) / 60 * cr;
                 // Liao & Whitman (1986), with the stress in kg/cm2.
-                double cn = Math.Pow(1 / (sigmav * 0.0101972), 0.5);
-                if (cn < 0.4) { cn = 0.4; } else if (cn > 1.7) { cn = 1.7; }
+                double cn = Clamp(Math.Pow(1 / (sigmav * 0.0101972), 0.5), 0.4, 1.7);
                 int n60 = Convert.ToInt32((int)row["spt"] * c);
                 row["C"] = c;
                 row["Cn"] = cn;
