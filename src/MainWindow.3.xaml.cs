@@ -267,9 +267,10 @@ namespace NorneVel
                         correlationrow9_0["reference"] = "Teng (1969)";
                         correlationrow9_0["formula"] = @"Qa(kPa) = 0.1570464(2N^{2}BR_{w}+6(100+N^{2})D_{f}R'_{w})/FS";
                         // The averaging window runs from the test depth down to depth + B within
-                        // the same borehole. Deleted rows are excluded because reading their
-                        // fields throws. The current test itself falls inside the window.
-                        var spttestsInDepth9_0 = Dset.SPT.AsEnumerable().Where(r1 => r1.RowState != DataRowState.Deleted && r1.BH.ToString() == BH && r1.depth >= depth && r1.depth <= depth + B).Select(r1 => new { N60 = r1.N60 });
+                        // the same borehole. Deleted rows and tests without N60 are excluded
+                        // because reading their fields throws. The current test itself falls
+                        // inside the window.
+                        var spttestsInDepth9_0 = Dset.SPT.AsEnumerable().Where(r1 => r1.RowState != DataRowState.Deleted && r1.BH.ToString() == BH && r1["N60"] != DBNull.Value && r1.depth >= depth && r1.depth <= depth + B).Select(r1 => new { N60 = r1.N60 });
                         double n60mul9_0 = 0;
                         int n60count9_0 = 0;
                         foreach (var r1 in spttestsInDepth9_0)
@@ -314,7 +315,7 @@ namespace NorneVel
                         correlationrow9_1["formula"] = @"Qa(kPa) = 314.0928(NB/10(C_{w1}+C_{w2}D_{f}/B))/FS";
                         // This method averages uncorrected spt counts over a deeper window of 1.5
                         // B. With B = 2 m the window runs from depth to depth + 3 m.
-                        var spttestsInDepth9_1 = Dset.SPT.AsEnumerable().Where(r1 => r1.RowState != DataRowState.Deleted && r1.BH.ToString() == BH && r1.depth >= depth && r1.depth <= depth + 1.5 * B).Select(r1 => new { N = r1.spt });
+                        var spttestsInDepth9_1 = Dset.SPT.AsEnumerable().Where(r1 => r1.RowState != DataRowState.Deleted && r1.BH.ToString() == BH && r1["depth"] != DBNull.Value && r1["spt"] != DBNull.Value && r1.depth >= depth && r1.depth <= depth + 1.5 * B).Select(r1 => new { N = r1.spt });
                         double nmul9_1 = 0;
                         int ncount9_1 = 0;
                         foreach (var r1 in spttestsInDepth9_1)
@@ -362,7 +363,7 @@ namespace NorneVel
                         // The window is the same 1 B span as the Teng average, but it averages
                         // uncorrected counts. The result nave9_3 also feeds the Modified Meyerhof
                         // and Anagnostopoulos rows below.
-                        var spttestsInDepth9_3 = Dset.SPT.AsEnumerable().Where(r1 => r1.RowState != DataRowState.Deleted && r1.BH.ToString() == BH && r1.depth >= depth && r1.depth <= depth + B).Select(r1 => new { N = r1.spt });
+                        var spttestsInDepth9_3 = Dset.SPT.AsEnumerable().Where(r1 => r1.RowState != DataRowState.Deleted && r1.BH.ToString() == BH && r1["depth"] != DBNull.Value && r1["spt"] != DBNull.Value && r1.depth >= depth && r1.depth <= depth + B).Select(r1 => new { N = r1.spt });
                         double nmul9_3 = 0;
                         int ncount9_3 = 0;
                         foreach (var r1 in spttestsInDepth9_3)
@@ -414,8 +415,9 @@ namespace NorneVel
                         // The influence depth is 1.4 * 0.3 * (B / 0.3)^0.75. B = 0.5 m gives about
                         // 0.62 m and B = 2 m gives about 1.74 m.
                         double burlandBr = 1.4 * Math.Pow(B / 0.3, 0.75) * 0.3;
-                        // This average uses N160, unlike the other settlement methods.
-                        var spttestsInDepth9_6 = Dset.SPT.AsEnumerable().Where(r1 => r1.RowState != DataRowState.Deleted && r1.BH.ToString() == BH && r1.depth >= depth && r1.depth <= (depth + burlandBr)).Select(r1 => new { N = r1.N160 });
+                        // This average uses N160, unlike the other settlement methods, so tests
+                        // without N160 are left out of it.
+                        var spttestsInDepth9_6 = Dset.SPT.AsEnumerable().Where(r1 => r1.RowState != DataRowState.Deleted && r1.BH.ToString() == BH && r1["N160"] != DBNull.Value && r1.depth >= depth && r1.depth <= (depth + burlandBr)).Select(r1 => new { N = r1.N160 });
                         double nmul9_6 = 0;
                         int ncount9_6 = 0;
                         foreach (var r1 in spttestsInDepth9_6)
@@ -465,12 +467,12 @@ namespace NorneVel
                                 "",
                                 "Borowczyk & Frankowski (1981)",
                                 @"Dr=100(0.118+0.44logN)", value3);
-                            // The note reports 11 * sigmavkgcm2 as the stress in tons/m2, the same
+                            // The note reports 10 * sigmavkgcm2 as the stress in tons/m2, the same
                             // scaling used inside the power term.
-                            double value4 = 100 * Math.Pow(n, 0.5) / (4.188 + 0.639 * Math.Pow(11 * sigmavkgcm2, 0.606));
+                            double value4 = 100 * Math.Pow(n, 0.5) / (4.188 + 0.639 * Math.Pow(10 * sigmavkgcm2, 0.606));
                             if (value4 < 0) { value4 = 0; } else if (value4 > 100) { value4 = 100; }
                             Dset.Correlations.Rows.Add(BH, depth, "Relative Density (Dr) (%)",
-                                "Effective stress in tons/m2 = " + (11 * sigmavkgcm2).ToString("N2"), "Borowczyk & Frankowski (1981)",
+                                "Effective stress in tons/m2 = " + (10 * sigmavkgcm2).ToString("N2"), "Borowczyk & Frankowski (1981)",
                                 @"Dr=100 \frac{(N)^{0.5}}{4.188+0.639({\sigma }'_{V0})^{0.606}}", value4);
                             double value5 = 16 * Math.Pow(1.7 * n / (0.7 + sigmavkgcm2), 0.5);
                             if (value5 < 0) { value5 = 0; } else if (value5 > 100) { value5 = 100; }
@@ -609,15 +611,15 @@ namespace NorneVel
                             if (value28 < 0) { value28 = 0; } else if (value28 > 45) { value28 = 45; }
                             Dset.Correlations.Rows.Add(BH, depth, "Friction Angle (Phi) (deg)", "Effective stress in kPa = " + sigmav.ToString("N2"), "Schmertmann (1975)",
                                 @"{\phi }' =tan^{-1}(N_{60}/(12.2+\frac{20.3*{\sigma }'_{v0}}{100}))^{0.34}*180/\pi", value28);
-                            double value29 = 20 + 0.45 * n60 / 6 * 7;
+                            double value29 = 20 + 0.45 * n60 * 6 / 7;
                             if (value29 < 0) { value29 = 0; } else if (value29 > 45) { value29 = 45; }
                             Dset.Correlations.Rows.Add(BH, depth, "Friction Angle (Phi) (deg)", "General case", "Shioi and Fukui (1954)",
                                 @"{\phi }' =20+0.45*N_{70}", value29);
-                            double value30 = 15 + Math.Pow(18 * n60 / 6 * 7, 0.5);
+                            double value30 = 15 + Math.Pow(18 * n60 * 6 / 7, 0.5);
                             if (value30 < 0) { value30 = 0; } else if (value30 > 45) { value30 = 45; }
                             Dset.Correlations.Rows.Add(BH, depth, "Friction Angle (Phi) (deg)", "For roads and bridges", "Shioi and Fukui (1954)",
                                 @"{\phi }' = 15+(18 * N_{70})^{0.5}", value30);
-                            double value31 = 27 + 0.36 * n60 / 6 * 7;
+                            double value31 = 27 + 0.36 * n60 * 6 / 7;
                             if (value31 < 0) { value31 = 0; } else if (value31 > 45) { value31 = 45; }
                             Dset.Correlations.Rows.Add(BH, depth, "Friction Angle (Phi) (deg)", "For buildings", "Shioi and Fukui (1954)",
                                 @"{\phi }' =27+0.36*N_{70}", value31);
@@ -980,7 +982,7 @@ namespace NorneVel
                             double value136 = 2.1 * n60 + 17.6;
                             Dset.Correlations.Rows.Add(BH, depth, "Undrained Shear Strength (su) (kPa)", "Iran clay", "Nassaji & Kalantari (2011)",
                                 @"Su(kPa) =2.1N_{60}+17.6", value136);
-                            double value137 = 6.932 * n60 * 7 / 6;
+                            double value137 = 6.932 * n60 * 6 / 7;
                             Dset.Correlations.Rows.Add(BH, depth, "Undrained Shear Strength (su) (kPa)", "Silty clays – Turkey", "Cangir & Dipova (2017)",
                                 @"Su(kPa) =6.932N_{70}", value137);
                             double value138 = 8.32 * n60;

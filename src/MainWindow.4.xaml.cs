@@ -306,11 +306,10 @@ namespace NorneVel
                     }
                     else if (Result == MessageBoxResult.Cancel)
                     {
-                        // Choosing Cancel keeps the window open. isconfirmed is still set
-                        // afterwards, so a later close will not ask again.
+                        // Choosing Cancel keeps the window open, and a later close asks again.
                         e.Cancel = true;
                     }
-                    isconfirmed = true;
+                    isconfirmed = Result != MessageBoxResult.Cancel;
                 }
             }
             else

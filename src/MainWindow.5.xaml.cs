@@ -40,13 +40,14 @@ namespace NorneVel
        
             private void sptcountDel_Click(object sender, RoutedEventArgs e)
             {
-                foreach (DataRow row in Dset.SPT.Rows)
+                foreach (DataRow row in Dset.SPT.Select("BH ='"+bhbox.Text.Replace("'", "''")+"'"))
                 {
                     foreach (DataColumn column in Dset.SPT.Columns)
                         if (column.ColumnName != "depth" && column.ColumnName != "BH")
                         {
-                            // Every SPT column except Depth and BH is overwritten with 8888 in
-                            // every row of the table, not only the selected borehole's rows.
+                            // Every SPT column except depth and BH is overwritten with 8888 in
+                            // the rows of the borehole named in bhbox, the same rows that
+                            // ReCalMc recalculates.
                             row[column] = 8888;
                             ReCalMc(Dset.SPT.Select("BH ='"+bhbox.Text.Replace("'", "''")+"'"));
                         }
