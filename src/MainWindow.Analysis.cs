@@ -1,17 +1,12 @@
-using Syncfusion.Windows.Shared;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
-using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using WpfMath;
-using Excel = Microsoft.Office.Interop.Excel;
 namespace NorneVel
 {
     /// <summary>

@@ -1,20 +1,7 @@
-using System;
-using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.Data;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Markup;
 using System.Windows.Media;
-using Syncfusion.UI.Xaml.Charts;  
-using Syncfusion.Windows.Shared;
-using Microsoft.Office.Interop.Excel;
-using Stimulsoft.Report;
-using Window = System.Windows.Window;
-using Application = Microsoft.Office.Interop.Excel.Application;
-using System.Windows.Threading;
 namespace NorneVel
 {
     public partial class MainWindow : Window

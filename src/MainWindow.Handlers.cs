@@ -1,18 +1,11 @@
 using Microsoft.Win32;
-using Stimulsoft.Report;
-using Syncfusion.UI.Xaml.Charts;
-using Syncfusion.Windows.Tools.Controls;
 using System;
-using System.CodeDom;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
-using System.Data.SqlClient;
-using System.Linq;
 using System.Text;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
 using System.Xml;
 
 namespace NorneVel
