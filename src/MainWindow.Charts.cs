@@ -32,19 +32,19 @@ namespace NorneVel
             // Deleted rows are skipped because reading their fields throws. Rows with a null N60
             // or N160 are left out, but spt, depth, C and Cn are read with non-nullable Field<T>,
             // so a null in any of those still throws for a row that passes the filter.
-            var data1 = from row in Dset.SPT.AsEnumerable()
-                        where row.RowState != DataRowState.Deleted 
-                        && row["N60"] != DBNull.Value && row["N160"] != DBNull.Value
-                        && row.Field<string>("BH") == BH
-                        select new
-                        {
-                            depth = row.Field<double>("depth"),
-                            N = row.Field<int>("spt"),
-                            N60 = row.Field<int>("N60"),
-                            N160 = row.Field<int>("N160"),
-                            C = row.Field<double>("C"),
-                            Cn = row.Field<double>("Cn")
-                        };
+            var data = from row in Dset.SPT.AsEnumerable()
+                       where row.RowState != DataRowState.Deleted 
+                       && row["N60"] != DBNull.Value && row["N160"] != DBNull.Value
+                       && row.Field<string>("BH") == BH
+                       select new
+                       {
+                           depth = row.Field<double>("depth"),
+                           N = row.Field<int>("spt"),
+                           N60 = row.Field<int>("N60"),
+                           N160 = row.Field<int>("N160"),
+                           C = row.Field<double>("C"),
+                           Cn = row.Field<double>("Cn")
+                       };
 
 
             // Create a new DataTable.
@@ -61,7 +61,7 @@ namespace NorneVel
             table.Columns.Add("Cn", typeof(double));
 
 
-            foreach (var row in data1)
+            foreach (var row in data)
             {
                 table.Rows.Add(
                     row.depth,
@@ -77,7 +77,7 @@ namespace NorneVel
 
             // Depth is bound to Y and the blow count to X, so each line draws a vertical profile
             // down the borehole.
-            LineSeries lineSeries = new LineSeries()
+            LineSeries nSeries = new LineSeries()
             {
                 ListenPropertyChange = true,
                 Label = "SPT N",
@@ -88,7 +88,7 @@ namespace NorneVel
             };
 
 
-            LineSeries lineSeries1 = new LineSeries()
+            LineSeries n60Series = new LineSeries()
             {
                 ListenPropertyChange = true,
                 Label = "SPT N60",
@@ -101,7 +101,7 @@ namespace NorneVel
 
 
 
-            LineSeries lineSeries2 = new LineSeries()
+            LineSeries n160Series = new LineSeries()
             {
                 ListenPropertyChange = true,
                 Label = "SPT N160",
@@ -113,11 +113,11 @@ namespace NorneVel
 
             // Series are added in this order so that the custom palette set in addimagereport
             // colours them in the same order.
-            sptchart.Series.Add(lineSeries);
-            sptchart.Series.Add(lineSeries1);
-            sptchart.Series.Add(lineSeries2);
+            sptchart.Series.Add(nSeries);
+            sptchart.Series.Add(n60Series);
+            sptchart.Series.Add(n160Series);
 
-            LineSeries lineSeries3 = new LineSeries()
+            LineSeries cSeries = new LineSeries()
             {
                 ListenPropertyChange = true,
                 Label = "C=Ce.Cb.Cs.Cr",
@@ -128,7 +128,7 @@ namespace NorneVel
             };
 
 
-            LineSeries lineSeries4 = new LineSeries()
+            LineSeries cnSeries = new LineSeries()
             {
                 ListenPropertyChange = true,
                 Label = "Cn",
@@ -141,12 +141,12 @@ namespace NorneVel
 
             // C and Cn are plotted on their own chart because they are factors and not blow
             // counts.
-            correctionfactorschart.Series.Add(lineSeries3);
-            correctionfactorschart.Series.Add(lineSeries4);
+            correctionfactorschart.Series.Add(cSeries);
+            correctionfactorschart.Series.Add(cnSeries);
 
             // The newline puts the borehole name on a second header line.
-            correctionfactorschart.Header = "Correction Factors\n(" + BH.ToString() + ")";
-            sptchart.Header = "SPT Blow Counts\n(" + BH.ToString() + ")";
+            correctionfactorschart.Header = "Correction Factors\n(" + BH + ")";
+            sptchart.Header = "SPT Blow Counts\n(" + BH + ")";
 
 
             // Both images use the same 170 x 580 size as the report version.
@@ -161,7 +161,7 @@ namespace NorneVel
         /// bhcombo, and writes the images into the given row. This lets a caller render charts for
         /// any borehole without changing the selection.
         /// </summary>
-        public void Nchart(string BH, DataRow data1)
+        public void Nchart(string BH, DataRow boreholerow)
         {
             sptchart.Series.Clear();
             correctionfactorschart.Series.Clear();
@@ -208,7 +208,7 @@ namespace NorneVel
 
 
 
-            LineSeries lineSeries = new LineSeries()
+            LineSeries nSeries = new LineSeries()
             {
                 ListenPropertyChange = true,
                 Label = "SPT N",
@@ -219,7 +219,7 @@ namespace NorneVel
             };
 
 
-            LineSeries lineSeries1 = new LineSeries()
+            LineSeries n60Series = new LineSeries()
             {
                 ListenPropertyChange = true,
                 Label = "SPT N60",
@@ -232,7 +232,7 @@ namespace NorneVel
 
 
 
-            LineSeries lineSeries2 = new LineSeries()
+            LineSeries n160Series = new LineSeries()
             {
                 ListenPropertyChange = true,
                 Label = "SPT N160",
@@ -242,11 +242,11 @@ namespace NorneVel
                 AdornmentsInfo = new ChartAdornmentInfo() { ShowMarker = true, SymbolStroke = new SolidColorBrush(Colors.Black), SymbolHeight = 5, SymbolWidth = 5, Symbol = ChartSymbol.Triangle }
             };
 
-            sptchart.Series.Add(lineSeries);
-            sptchart.Series.Add(lineSeries1);
-            sptchart.Series.Add(lineSeries2);
+            sptchart.Series.Add(nSeries);
+            sptchart.Series.Add(n60Series);
+            sptchart.Series.Add(n160Series);
 
-            LineSeries lineSeries3 = new LineSeries()
+            LineSeries cSeries = new LineSeries()
             {
                 ListenPropertyChange = true,
                 Label = "C=Ce.Cb.Cs.Cr",
@@ -257,7 +257,7 @@ namespace NorneVel
             };
 
 
-            LineSeries lineSeries4 = new LineSeries()
+            LineSeries cnSeries = new LineSeries()
             {
                 ListenPropertyChange = true,
                 Label = "Cn",
@@ -268,18 +268,18 @@ namespace NorneVel
             };
 
 
-            correctionfactorschart.Series.Add(lineSeries3);
-            correctionfactorschart.Series.Add(lineSeries4);
+            correctionfactorschart.Series.Add(cSeries);
+            correctionfactorschart.Series.Add(cnSeries);
 
-            correctionfactorschart.Header = "Correction Factors\n(" + BH.ToString() + ")";
-            sptchart.Header = "SPT Blow Counts\n(" + BH.ToString() + ")";
+            correctionfactorschart.Header = "Correction Factors\n(" + BH + ")";
+            sptchart.Header = "SPT Blow Counts\n(" + BH + ")";
 
 
 
-            // The SptChart and CorrectionFactorsChart columns must exist in data1 and must accept
-            // byte[] values.
-            addimagereport(data1, sptchartgrid, 170, 580, "SptChart", sptchart);
-            addimagereport(data1, correctionfactorsgrid, 170, 580, "CorrectionFactorsChart", correctionfactorschart);
+            // The SptChart and CorrectionFactorsChart columns must exist in boreholerow and must
+            // accept byte[] values.
+            addimagereport(boreholerow, sptchartgrid, 170, 580, "SptChart", sptchart);
+            addimagereport(boreholerow, correctionfactorsgrid, 170, 580, "CorrectionFactorsChart", correctionfactorschart);
 
         }
 
@@ -298,12 +298,10 @@ namespace NorneVel
             // be added to gridbackground, otherwise Add throws.
             hostgrid.Children.Remove(chart);
 
-            SolidColorBrush Backbrush = new SolidColorBrush(Colors.White);
-
 
             // Gives the chart an opaque background. Without it the Pbgra32 bitmap would keep
             // transparent pixels.
-            Grid gridbackground = new Grid() { Background = Backbrush, Height = height, Width = width };
+            Grid gridbackground = new Grid() { Background = new SolidColorBrush(Colors.White), Height = height, Width = width };
 
             ChartLegend legend = new ChartLegend();
             // The brushes are applied to series in the order they were added, so the first entry
@@ -356,7 +354,6 @@ namespace NorneVel
             // disposed.
             byte[] encodedbyte = stream.ToArray();
 
-            stream.Dispose();
             row[samplechartcolumnname] = encodedbyte;
 
             // Restores the chart to its on-screen host. This must happen after rendering, and the
