@@ -46,11 +46,11 @@ namespace NorneVel
                 // the end. Nothing in this method uses it in any formula.
                 bhenergy = (int)drv["bhenergy"];
                 rodlengthabove = Convert.ToDouble(drv["rodlengthabove"]);
-                DataRow datarow0 = drv.Row;
+                DataRow bhrow = drv.Row;
                 // The child-row arrays are snapshots, so deleting or adding rows later does not
                 // change what the loops iterate.
-                DataRow[] spttestsrows = datarow0.GetChildRows("FK_Boreholes_SPT");
-                DataRow[] correlationsrows = datarow0.GetChildRows("FK_Boreholes_Correlations");
+                DataRow[] spttestsrows = bhrow.GetChildRows("FK_Boreholes_SPT");
+                DataRow[] correlationsrows = bhrow.GetChildRows("FK_Boreholes_Correlations");
                 // Clearing this borehole's earlier correlation results first means a rerun
                 // replaces them instead of appending duplicates. Rows that were already committed
                 // stay in the table in the Deleted state until changes are accepted.
@@ -60,7 +60,7 @@ namespace NorneVel
                 }
                 // The parameter list for this borehole is rebuilt from scratch for the same
                 // reason.
-                DataRow[] parametersrows = datarow0.GetChildRows("Boreholes_Parameters");
+                DataRow[] parametersrows = bhrow.GetChildRows("Boreholes_Parameters");
                 for (int i = parametersrows.Length - 1; i >= 0; i--)
                 {
                     parametersrows[i].Delete();
@@ -1191,8 +1191,7 @@ namespace NorneVel
                 FStext.Text = FS.ToString();
                 bhenergytext.Text = bhenergy.ToString();
                 waterlevel.Text = waterLevel.ToString();
-                // This text box shows the rod length above, not a water level.
-                waterlevel_Copy.Text = rodlengthabove.ToString();
+                rodlengthabovetext.Text = rodlengthabove.ToString();
 
             }
         }

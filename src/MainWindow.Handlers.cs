@@ -19,7 +19,7 @@ namespace NorneVel
                 MessageBox.Show("Please select a borehole");
                 return;
             }
-            string pilename = BHView["BH"].ToString();
+            string bhname = BHView["BH"].ToString();
             // Excel is looked up by its COM ProgID first, so on a machine without Excel the user
             // gets a message instead of an interop failure.
             if (Type.GetTypeFromProgID("Excel.Application") == null)
@@ -29,7 +29,7 @@ namespace NorneVel
             }
             SaveFileDialog saveFileDialogue = new SaveFileDialog
             {
-                FileName = pilename + " Layers table"
+                FileName = bhname + " Layers table"
             };
             if (saveFileDialogue.ShowDialog() == true)
             {
@@ -97,12 +97,12 @@ namespace NorneVel
                 MessageBox.Show("Please select a borehole");
                 return;
             }
-            string pilename = BHView["BH"].ToString();
+            string bhname = BHView["BH"].ToString();
             // The new row is made from the child table of the borehole relation, so it has the SPT
             // schema, and its BH key is set before it is added so the row shows up under the
             // selected borehole.
             DataRow sptnewrow = BHView.Row.Table.ChildRelations["FK_Boreholes_SPT"].ChildTable.NewRow();
-            sptnewrow["BH"] = pilename;
+            sptnewrow["BH"] = bhname;
             Dset.SPT.Rows.Add(sptnewrow);
         }
 
@@ -113,11 +113,11 @@ namespace NorneVel
                 MessageBox.Show("Please select a borehole");
                 return;
             }
-            string pilename = BHView["BH"].ToString();
+            string bhname = BHView["BH"].ToString();
             // Same pattern for layers: BH is filled in first so that the new row is a child of the
             // selected borehole.
             DataRow layernewrow = BHView.Row.Table.ChildRelations["FK_Boreholes_Layers"].ChildTable.NewRow();
-            layernewrow["BH"] = pilename;
+            layernewrow["BH"] = bhname;
             Dset.Layers.Rows.Add(layernewrow);
         }
 
@@ -127,7 +127,7 @@ namespace NorneVel
             {
                 return;
             }
-            string pilename = BHView["BH"].ToString();
+            string bhname = BHView["BH"].ToString();
             DataRow dataRow = BHView.Row;
             DataRow[] layerrows = dataRow.GetChildRows("FK_Boreholes_Layers");
             DataRow[] parrows = dataRow.GetChildRows("Boreholes_Parameters");
@@ -161,7 +161,7 @@ namespace NorneVel
                 MessageBox.Show("Please select a borehole");
                 return;
             }
-            string pilename = BHView["BH"].ToString();
+            string bhname = BHView["BH"].ToString();
             if (Type.GetTypeFromProgID("Excel.Application") == null)
             {
                 MessageBox.Show("Excel is not installed on your device");
@@ -169,7 +169,7 @@ namespace NorneVel
             }
             SaveFileDialog saveFileDialogue = new SaveFileDialog
             {
-                FileName = pilename + " SPT table"
+                FileName = bhname + " SPT table"
             };
             if (saveFileDialogue.ShowDialog() == true)
             {
@@ -258,8 +258,8 @@ namespace NorneVel
             // opened, so the report has all the charts available.
             foreach (DataRow dataRow in Dset.Boreholes.Rows)
             {
-                string pilename = dataRow["BH"].ToString();
-                Nchart(pilename, dataRow);
+                string bhname = dataRow["BH"].ToString();
+                Nchart(bhname, dataRow);
             }
 
             Sptchart();
@@ -269,8 +269,8 @@ namespace NorneVel
 
         private void Licmanager_Click(object sender, RoutedEventArgs e)
         {
-            LicManager llicmanager = new LicManager();
-            llicmanager.Show();
+            LicManager licmanager = new LicManager();
+            licmanager.Show();
         }
 
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
@@ -321,8 +321,8 @@ namespace NorneVel
         {
             // The updater is started with /checknow. Close only releases this process handle and
             // does not stop the updater.
-            Process Temp = Process.Start(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "updater.exe"),"/checknow");
-            Temp.Close();
+            Process updater = Process.Start(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "updater.exe"),"/checknow");
+            updater.Close();
         }
     }
 }
