@@ -18,7 +18,7 @@ namespace NorneVel
         {
             // The wait cursor is reset in both branches below. If anything in between throws, it
             // stays set.
-            System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
+            Mouse.OverrideCursor = Cursors.Wait;
             // spt() runs before the selected borehole row and its SPT child rows are read.
             spt();
             // These defaults apply only until a borehole row is read. With no selection the method
@@ -31,7 +31,7 @@ namespace NorneVel
             int bhenergy = 60;
             DataRowView drv = (bhcombo.SelectedItem as DataRowView);
             // With nothing selected in the combo box, no rows are cleared or created.
-            if (drv == null) { System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Arrow; }
+            if (drv == null) { Mouse.OverrideCursor = Cursors.Arrow; }
             else
             {
                 string BH = drv["BH"].ToString();
@@ -95,30 +95,30 @@ namespace NorneVel
                         DataRow parameterrow1 = Dset.Parameters.NewRow();
                         parameterrow1["BH"] = BH;
                         parameterrow1["parameter"] = "Overburden correction factor (Cn)";
-                        parameterrow1["depth"] = Convert.ToDouble(row["depth"]);
+                        parameterrow1["depth"] = depth;
                         Dset.Parameters.Rows.Add(parameterrow1);
                         DataRow parameterrow2 = Dset.Parameters.NewRow();
                         parameterrow2["BH"] = BH;
                         parameterrow2["parameter"] = "Allowable Bearing Capacity (kPa)";
-                        parameterrow2["depth"] = Convert.ToDouble(row["depth"]);
+                        parameterrow2["depth"] = depth;
                         Dset.Parameters.Rows.Add(parameterrow2);
                         if (type == "Coarse")
                         {
                             // The positional Rows.Add values must follow the Parameters column
                             // order: BH, parameter, depth.
-                            Dset.Parameters.Rows.Add(BH, "Relative Density (Dr) (%)", Convert.ToDouble(row["depth"]));
-                            Dset.Parameters.Rows.Add(BH, "Friction Angle (Phi) (deg)", Convert.ToDouble(row["depth"]));
-                            Dset.Parameters.Rows.Add(BH, "Elastic Modulus (Es) (MPa)", Convert.ToDouble(row["depth"]));
-                            Dset.Parameters.Rows.Add(BH, "Shear Wave Velocity (Vs) (m/s)", Convert.ToDouble(row["depth"]));
-                            Dset.Parameters.Rows.Add(BH, "Shear Modulus (Gmax) (MPa)", Convert.ToDouble(row["depth"]));
+                            Dset.Parameters.Rows.Add(BH, "Relative Density (Dr) (%)", depth);
+                            Dset.Parameters.Rows.Add(BH, "Friction Angle (Phi) (deg)", depth);
+                            Dset.Parameters.Rows.Add(BH, "Elastic Modulus (Es) (MPa)", depth);
+                            Dset.Parameters.Rows.Add(BH, "Shear Wave Velocity (Vs) (m/s)", depth);
+                            Dset.Parameters.Rows.Add(BH, "Shear Modulus (Gmax) (MPa)", depth);
                         }
                         else if (type == "Fine")
                         {
-                            Dset.Parameters.Rows.Add(BH, "Undrained Shear Strength (su) (kPa)", Convert.ToDouble(row["depth"]));
-                            Dset.Parameters.Rows.Add(BH, "Unconfined Compressive Strength (qu) (kPa)", Convert.ToDouble(row["depth"]));
-                            Dset.Parameters.Rows.Add(BH, "Pressuremeter Modulus (Ep) (kg/cm2)", Convert.ToDouble(row["depth"]));
-                            Dset.Parameters.Rows.Add(BH, "Elastic Modulus (Vs) (m/s)", Convert.ToDouble(row["depth"]));
-                            Dset.Parameters.Rows.Add(BH, "Shear Modulus (Gmax) (MPa)", Convert.ToDouble(row["depth"]));
+                            Dset.Parameters.Rows.Add(BH, "Undrained Shear Strength (su) (kPa)", depth);
+                            Dset.Parameters.Rows.Add(BH, "Unconfined Compressive Strength (qu) (kPa)", depth);
+                            Dset.Parameters.Rows.Add(BH, "Pressuremeter Modulus (Ep) (kg/cm2)", depth);
+                            Dset.Parameters.Rows.Add(BH, "Elastic Modulus (Vs) (m/s)", depth);
+                            Dset.Parameters.Rows.Add(BH, "Shear Modulus (Gmax) (MPa)", depth);
                         }
 
                         DataRow correlationrow1 = Dset.Correlations.NewRow();
@@ -265,7 +265,7 @@ namespace NorneVel
                         // the same borehole. Deleted rows and tests without N60 are excluded
                         // because reading their fields throws. The current test itself falls
                         // inside the window.
-                        var spttestsInDepth9_0 = Dset.SPT.AsEnumerable().Where(r1 => r1.RowState != DataRowState.Deleted && r1.BH.ToString() == BH && r1["N60"] != DBNull.Value && r1.depth >= depth && r1.depth <= depth + B).Select(r1 => new { N60 = r1.N60 });
+                        var spttestsInDepth9_0 = Dset.SPT.AsEnumerable().Where(r1 => r1.RowState != DataRowState.Deleted && r1.BH == BH && r1["N60"] != DBNull.Value && r1.depth >= depth && r1.depth <= depth + B).Select(r1 => new { N60 = r1.N60 });
                         double n60mul9_0 = 0;
                         int n60count9_0 = 0;
                         foreach (var r1 in spttestsInDepth9_0)
@@ -310,7 +310,7 @@ namespace NorneVel
                         correlationrow9_1["formula"] = @"Qa(kPa) = 314.0928(NB/10(C_{w1}+C_{w2}D_{f}/B))/FS";
                         // This method averages uncorrected spt counts over a deeper window of 1.5
                         // B. With B = 2 m the window runs from depth to depth + 3 m.
-                        var spttestsInDepth9_1 = Dset.SPT.AsEnumerable().Where(r1 => r1.RowState != DataRowState.Deleted && r1.BH.ToString() == BH && r1["depth"] != DBNull.Value && r1["spt"] != DBNull.Value && r1.depth >= depth && r1.depth <= depth + 1.5 * B).Select(r1 => new { N = r1.spt });
+                        var spttestsInDepth9_1 = Dset.SPT.AsEnumerable().Where(r1 => r1.RowState != DataRowState.Deleted && r1.BH == BH && r1["depth"] != DBNull.Value && r1["spt"] != DBNull.Value && r1.depth >= depth && r1.depth <= depth + 1.5 * B).Select(r1 => new { N = r1.spt });
                         double nmul9_1 = 0;
                         int ncount9_1 = 0;
                         foreach (var r1 in spttestsInDepth9_1)
@@ -358,7 +358,7 @@ namespace NorneVel
                         // The window is the same 1 B span as the Teng average, but it averages
                         // uncorrected counts. The result nave9_3 also feeds the Modified Meyerhof
                         // and Anagnostopoulos rows below.
-                        var spttestsInDepth9_3 = Dset.SPT.AsEnumerable().Where(r1 => r1.RowState != DataRowState.Deleted && r1.BH.ToString() == BH && r1["depth"] != DBNull.Value && r1["spt"] != DBNull.Value && r1.depth >= depth && r1.depth <= depth + B).Select(r1 => new { N = r1.spt });
+                        var spttestsInDepth9_3 = Dset.SPT.AsEnumerable().Where(r1 => r1.RowState != DataRowState.Deleted && r1.BH == BH && r1["depth"] != DBNull.Value && r1["spt"] != DBNull.Value && r1.depth >= depth && r1.depth <= depth + B).Select(r1 => new { N = r1.spt });
                         double nmul9_3 = 0;
                         int ncount9_3 = 0;
                         foreach (var r1 in spttestsInDepth9_3)
@@ -412,7 +412,7 @@ namespace NorneVel
                         double burlandBr = 1.4 * Math.Pow(B / 0.3, 0.75) * 0.3;
                         // This average uses N160, unlike the other settlement methods, so tests
                         // without N160 are left out of it.
-                        var spttestsInDepth9_6 = Dset.SPT.AsEnumerable().Where(r1 => r1.RowState != DataRowState.Deleted && r1.BH.ToString() == BH && r1["N160"] != DBNull.Value && r1.depth >= depth && r1.depth <= (depth + burlandBr)).Select(r1 => new { N = r1.N160 });
+                        var spttestsInDepth9_6 = Dset.SPT.AsEnumerable().Where(r1 => r1.RowState != DataRowState.Deleted && r1.BH == BH && r1["N160"] != DBNull.Value && r1.depth >= depth && r1.depth <= (depth + burlandBr)).Select(r1 => new { N = r1.N160 });
                         double nmul9_6 = 0;
                         int ncount9_6 = 0;
                         foreach (var r1 in spttestsInDepth9_6)
@@ -1175,7 +1175,7 @@ namespace NorneVel
                 }
                 // The cursor is restored before the chart refresh. A slow Sptchart call therefore
                 // runs with the normal cursor.
-                System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Arrow;
+                Mouse.OverrideCursor = Cursors.Arrow;
                 Sptchart();
                 // The values read from the row at the start are written back unchanged, and then
                 // copied into the input boxes. This keeps the row and the text boxes in step with

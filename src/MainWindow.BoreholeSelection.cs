@@ -24,10 +24,9 @@ namespace NorneVel
 
             Sptchart();
 
-            string s = bh;
-            analysebutton.Label = $"Analyze {s}";
+            analysebutton.Label = $"Analyze {bh}";
             // Assumes General holds at least one row.
-            Dset.General.Rows[0]["selectedbh"] = s;
+            Dset.General.Rows[0]["selectedbh"] = bh;
 
         }
 

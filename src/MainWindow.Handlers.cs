@@ -127,7 +127,6 @@ namespace NorneVel
             {
                 return;
             }
-            string bhname = BHView["BH"].ToString();
             DataRow dataRow = BHView.Row;
             DataRow[] layerrows = dataRow.GetChildRows("FK_Boreholes_Layers");
             DataRow[] parrows = dataRow.GetChildRows("Boreholes_Parameters");
@@ -313,7 +312,7 @@ namespace NorneVel
 
         private void Help_Click(object sender, RoutedEventArgs e)
         {
-            Process.Start(@System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NorneVel.chm"));
+            Process.Start(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NorneVel.chm"));
         }
 
 
